@@ -27,7 +27,6 @@ namespace Analog1
             Place(TextBox1, "", 105, 12, 120);
             Place(new Label(), "New password", 12, 44, 90);
             Place(TextBox2, "", 105, 41, 120);
-            TextBox1.MaxLength = TextBox2.MaxLength = 6;
             Place(Button3, "COM port", 240, 10, 90);
             Place(COMStatus, "", 340, 15, 90);
             Place(Button1, "Read", 240, 39, 90);
